@@ -7,7 +7,7 @@ using System.Web.Mail;
 using System.Runtime.Serialization;
 using System.Diagnostics;
 
-namespace DORROVIK.PII
+namespace DORROVIK.PII.Utilities
 {
 	public abstract class ErrorUtilities
     {
@@ -110,7 +110,7 @@ namespace DORROVIK.PII
             get
             {
                 string str = Message;
-                System.Exception innerException = InnerException;
+                System.Exception innerException = this;
                 str += "--------------------------------------" + Environment.NewLine;
                 for (; innerException != null && innerException.InnerException != null; innerException = innerException.InnerException)
                 {
