@@ -2,7 +2,8 @@ using System;
 using System.IO;
 using System.Threading;
 
-// Mono reads the configuration file unsafely when two threads first ask for it at once.
+// The parts keep static state (the configuration read once, the sensor-kind cache) that tests running at
+// once would race on.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Backend.Tests
