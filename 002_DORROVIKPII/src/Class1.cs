@@ -296,8 +296,9 @@ namespace DORROVIK.PII.Utilities
 
     public abstract partial class Utilities
     {
-        const int DEFAULT_SALT_MIN_SIZE = 4;	// in bytes
-        const int DEFAULT_SALT_MAX_SIZE = 8;	// in bytes
+        const int DEFAULT_SALT_MIN_SIZE = 16;	// in bytes
+        const int DEFAULT_SALT_MAX_SIZE = 32;	// in bytes
+        const int HASH_ITERATIONS = 100000;	// of PBKDF2
 
         #region Email API
         public static void SendMail(String SmtpServer, String from, String to, String cc, String subject, String body)
@@ -362,8 +363,10 @@ namespace DORROVIK.PII.Utilities
 
             HashAlgorithm hash = new MD5CryptoServiceProvider();
 
-            // Compute hash value of our plain text with appended salt.
-            byte[] hashBytes = hash.ComputeHash(textWithSaltBytes);
+            // Compute hash value of our plain text with its salt by PBKDF2. A salt shorter than 8 bytes
+            // comes only from a hash stored when hashes were MD5, so that one is checked with MD5.
+            byte[] hashBytes = saltBytes.Length < 8 ? hash.ComputeHash(textWithSaltBytes)
+                : new Rfc2898DeriveBytes(textBytes, saltBytes, HASH_ITERATIONS, HashAlgorithmName.SHA256).GetBytes(16);
 
             // Create array which will hold hash and original salt bytes.
             byte[] hashWithSaltBytes = new byte[hashBytes.Length + saltBytes.Length];

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Xml;
 using DORROVIK.PII.Utilities;
 using Xunit;
@@ -60,6 +62,12 @@ namespace Backend.Tests
             Assert.True(Utilities.VerifyHash("my secret", hash));
             Assert.False(Utilities.VerifyHash("my Secret", hash));
             Assert.NotEqual(hash, Utilities.ComputeHash("my secret", null));
+
+            // The hash is no salted MD5, but a hash stored as one, with its short salt, still verifies.
+            Func<byte[], string> md5 = salt => Convert.ToBase64String(new MD5CryptoServiceProvider()
+                .ComputeHash(Encoding.UTF8.GetBytes("my secret").Concat(salt).ToArray()).Concat(salt).ToArray());
+            Assert.NotEqual(md5(Convert.FromBase64String(hash).Skip(16).ToArray()), hash);
+            Assert.True(Utilities.VerifyHash("my secret", md5(new byte[] { 1, 2, 3, 4, 5 })));
         }
 
         [Theory]
