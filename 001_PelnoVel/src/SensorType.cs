@@ -75,18 +75,17 @@ namespace PelnoVel
             int count = 0;
             try
             {         
-                IDataReader dr = SqlHelper.ExecuteReader(SqlHelper.ConnectionString(), "GetPrimarySensorTypes");
-
-                while (dr.Read())
-                {
-                    SensorType type = new SensorType(
-                        Convert.ToInt32(dr["TypeID"])
-                        , dr["ShortType"].ToString()
-                        , dr["LongType"].ToString()
-                        );
-                    sensorTypes.Add(type);
-                    count++;
-                }
+                using (IDataReader dr = SqlHelper.ExecuteReader(SqlHelper.ConnectionString(), "GetPrimarySensorTypes"))
+                    while (dr.Read())
+                    {
+                        SensorType type = new SensorType(
+                            Convert.ToInt32(dr["TypeID"])
+                            , dr["ShortType"].ToString()
+                            , dr["LongType"].ToString()
+                            );
+                        sensorTypes.Add(type);
+                        count++;
+                    }
             }
             catch (Exception x)
             {
@@ -98,10 +97,11 @@ namespace PelnoVel
 
         public static SensorType GetSensorType(int id)
         {   
-            // Loads on first use only. If the load yields nothing, every later lookup retries the
-            // database.
-            if (sensorTypes.Count == 0)
-                SensorTypeHelper.LoadSensorTypes();
+            // Loads on first use only, one caller at a time. If the load yields nothing, every later
+            // lookup retries the database.
+            lock (sensorTypes)
+                if (sensorTypes.Count == 0)
+                    SensorTypeHelper.LoadSensorTypes();
 
             foreach (SensorType t in sensorTypes)
                 if (t.id == id) return t;
@@ -113,8 +113,9 @@ namespace PelnoVel
 
         public static SensorType GetSensorType(string type)
         {
-            if (sensorTypes.Count == 0)
-                SensorTypeHelper.LoadSensorTypes();
+            lock (sensorTypes)
+                if (sensorTypes.Count == 0)
+                    SensorTypeHelper.LoadSensorTypes();
 
             foreach (SensorType t in sensorTypes)
             {

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using DORROVIK.PII.Proxy;
 using Credential = DORROVIK.PII.Proxy.PIIWS.Credential;
 using DORROVIK.PII.Utilities;
-using PelnoVel;
 using Xunit;
 
 namespace Backend.Tests
@@ -19,9 +18,8 @@ namespace Backend.Tests
         {
             // Under Mono, the first SOAP client in the test runner's application domain hands the
             // configuration over to System.Web's, which no longer reads this domain's config file:
-            // both parts read their settings before.
+            // the proxy reads its settings before, and these tests run last (ProxyTestsLast).
             RuntimeHelpers.RunClassConstructor(typeof(PIIInterface).Assembly.GetType("DORROVIK.PII.Proxy.Configurations").TypeHandle);
-            SensorTypeHelper.GetSensorType(0);
         }
 
         static string NewEmail()

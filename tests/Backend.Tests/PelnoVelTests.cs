@@ -1,6 +1,8 @@
 using System;
 using System.Xml;
+using MySqlConnector;
 using PelnoVel;
+using Trustee;
 using Xunit;
 
 namespace Backend.Tests
@@ -58,6 +60,23 @@ namespace Backend.Tests
             Assert.Same(temperature, SensorTypeHelper.GetSensorType(SensorTypeEnum.Temperature));
             Assert.Same(temperature, SensorTypeHelper.GetSensorType("http://sensors.example/sensor/type/SensorType.owl#Temperature"));
             Assert.Equal(SensorTypeEnum.Humidity, SensorTypeHelper.GetSensorType("Humidity").GetEnum());
+
+            // Each load gives its connection back: three loads leave at most one more open on the server.
+            int cached = SensorTypeHelper.sensorTypes.Count;
+            long open = ServerConnections();
+            for (int i = 0; i < 3; i++)
+                Assert.Equal(8, SensorTypeHelper.LoadSensorTypes());
+            Assert.InRange(ServerConnections(), 0, open + 1);
+            SensorTypeHelper.sensorTypes.RemoveRange(cached, 24);
+        }
+
+        static long ServerConnections()
+        {
+            using (MySqlConnection connection = new MySqlConnection(SqlHelper.ConnectionString() + ";Pooling=false"))
+            {
+                connection.Open();
+                return Convert.ToInt64(new MySqlCommand("SELECT COUNT(*) FROM information_schema.PROCESSLIST", connection).ExecuteScalar());
+            }
         }
 
         [Fact]
