@@ -8,7 +8,7 @@ namespace DORROVIK.PII.Proxy {
     /// </summary>
     internal class ConfigurationHandler : System.Configuration.IConfigurationSectionHandler {
         public object Create(object parent, object configContext, XmlNode section) {
-            return section as XmlNode;
+            return section;
         }
     }
 }

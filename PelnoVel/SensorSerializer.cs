@@ -14,14 +14,12 @@ namespace PelnoVel
             // The default UTF8Encoding constructor emits no byte-order mark in GetBytes, and
             // GetString keeps any BOM bytes in the text it decodes.
             UTF8Encoding encoding = new UTF8Encoding();
-            string constructedString = encoding.GetString(characters);
-            return (constructedString);
+            return encoding.GetString(characters);
         }
         private static Byte[] StringToUTF8ByteArray(string pXmlString)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            Byte[] byteArray = encoding.GetBytes(pXmlString);
-            return byteArray;
+            return encoding.GetBytes(pXmlString);
         }
 
         // Serialize an object into an XML string
@@ -29,18 +27,15 @@ namespace PelnoVel
         {
             try
             {
-                String XmlizedString = null;
                 MemoryStream memoryStream = new MemoryStream();
                 XmlSerializer xs = new XmlSerializer(typeof(SensorInfo));
                 // This writer with Encoding.UTF8 writes a BOM at the start of the stream, so the
                 // returned string begins with U+FEFF ahead of the XML declaration.
                 XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
                 xs.Serialize(xmlTextWriter, pObject);
-                // The base stream is the same MemoryStream created above. The writer is not
-                // flushed before ToArray, so the output relies on Serialize having flushed it.
-                memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-                XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());
-                return XmlizedString;
+                // The writer is not flushed before ToArray, so the output relies on Serialize
+                // having flushed it.
+                return UTF8ByteArrayToString(memoryStream.ToArray());
             }
             catch (Exception e)
             {
@@ -53,14 +48,11 @@ namespace PelnoVel
         {
             try
             {
-                String XmlizedString = null;
                 MemoryStream memoryStream = new MemoryStream();
                 XmlSerializer xs = new XmlSerializer(typeof(SensorInfo[]));
                 XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
                 xs.Serialize(xmlTextWriter, list);
-                memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-                XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());
-                return XmlizedString;
+                return UTF8ByteArrayToString(memoryStream.ToArray());
             }
             catch (Exception e)
             {
@@ -78,9 +70,6 @@ namespace PelnoVel
                 // stream, detecting the encoding itself, so a leading U+FEFF from serialization
                 // round-trips.
                 MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
-                // This writer is never written to or used for reading; deserialization reads
-                // memoryStream directly.
-                XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
                 return (SensorInfo)xs.Deserialize(memoryStream);
             }
             catch (Exception e)
@@ -97,7 +86,6 @@ namespace PelnoVel
                 // SerializeSensorInfoArray writes.
                 XmlSerializer xs = new XmlSerializer(typeof(SensorInfo[]));
                 MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
-                XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
                 return (SensorInfo[])xs.Deserialize(memoryStream);
             }
             catch (Exception e)

@@ -322,20 +322,13 @@ namespace DORROVIK.PII.Utilities
         #region Hash and salt API
         public static string ComputeHash(string textToHash, byte[] saltBytes)
         {
-            int minSaltSize;
-            int maxSaltSize;
-
             //
             // If salt is not specified, generate it on the fly.
             if (saltBytes == null)
             {
-                // Define min and max salt sizes.
-                minSaltSize = DEFAULT_SALT_MIN_SIZE;
-                maxSaltSize = DEFAULT_SALT_MAX_SIZE;
-            
                 // Generate a random number for the size of the salt.
                 Random random = new Random();
-                int saltSize = random.Next(minSaltSize, maxSaltSize);
+                int saltSize = random.Next(DEFAULT_SALT_MIN_SIZE, DEFAULT_SALT_MAX_SIZE);
             
                 // Allocate a byte array, which will hold the salt.
                 saltBytes = new byte[saltSize];
@@ -379,11 +372,8 @@ namespace DORROVIK.PII.Utilities
             for (int i=0; i<saltBytes.Length; i++)
                 hashWithSaltBytes[hashBytes.Length + i] = saltBytes[i];
 
-            // Convert result into a base64-encoded string.
-            string hashValue = Convert.ToBase64String(hashWithSaltBytes);
-
-            // Return the result.
-            return hashValue;
+            // Return the result as a base64-encoded string.
+            return Convert.ToBase64String(hashWithSaltBytes);
         }
 
         public static bool VerifyHash(string plainText, string hashString)
