@@ -453,12 +453,11 @@ namespace DORROVIK.PII.Utilities
                 }
 
             // Check to see if the password is at least a strong password
-            if (ruleCheck1 && ruleCheck2 != false && ruleCheck3 != false && ruleCheck4 != false
-                && ruleCheck5 != false)
+            if (ruleCheck1 && ruleCheck2 && ruleCheck3 && ruleCheck4 && ruleCheck5)
                 passQual = true;
        
             // Check the position rule as well
-            if (passQual && ruleCheck6 != false)
+            if (passQual && ruleCheck6)
                 ran = true;
 
             // return it up!
